@@ -1,0 +1,30 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class GameOverTrigger : MonoBehaviour
+{
+	public ballControl bcInternalScript;
+	public GameObject bcObj;
+	public virtual void Start()
+	{
+		bcObj = (GameObject) GameObject.FindWithTag("ball");
+		bcInternalScript = (ballControl) bcObj.GetComponent("ballControl");
+	}
+	/// <summary>
+	/// Any object tagged "ball" entering this volume counts as out of bounds; false is passed where
+	/// the retry button passes true.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider ball)
+	{
+		if (((Component) ball).gameObject.tag == "ball")
+		{
+			bcInternalScript.fallReached(false);
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}

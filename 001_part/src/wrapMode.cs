@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class wrapmode : MonoBehaviour {
+	
+	
+	public wrapmode () {
+		
+	}
+	
+	// Use this for initialization
+	public void Awake () {
+		
+		// The default clip loops until it is stopped.
+		animation.wrapMode = WrapMode.Loop;
+		animation.Play ();
+	}
+	
+	
+	
+}
