@@ -433,9 +433,10 @@ public class GUIController : MonoBehaviour
 				else 
 				{
 					guiObjects[x].SetActive(true);
-					// Leaving bird's-eye view re-shows every GUI object, so the abort sprite and
-					// the hidden cash-tournament objects must be set again.
-					menuButtonSprite.SetSprite("Abort");
+					// Leaving bird's-eye view re-shows every GUI object, so in tournament play the
+					// abort sprite and the hidden cash-tournament objects must be set again.
+					if (isSkillz == 1)
+						menuButtonSprite.SetSprite("Abort");
 					if (isSkillz == 1 && isCash == 1)
 					{
 						for (int xw = 0; xw < guiSkillzHiddenObjects.Length; xw++)
