@@ -77,7 +77,6 @@ public class HoleTests : Play
 	}
 
 	static float Yaw(Vector3 v) => (float)(Math.Atan2(v.x, v.z) * 180 / Math.PI);
-	static int Pref(string key) => PlayerPrefs.GetInt(key);
 
 	[Fact]
 	public void HudGivesTheFirstLaunchBoostsOnceAndShowsParBestShotsAndStars()

@@ -4,7 +4,6 @@ using Xunit;
 
 public class MenuTests : Play
 {
-	static int Pref(string key) => PlayerPrefs.GetInt(key);
 
 	[Theory]
 	[InlineData(0, "menu")]

@@ -18,6 +18,7 @@ public abstract class Play
 
 	protected static T Tagged<T>(string tag) where T : Component => (T)GameObject.FindWithTag(tag).GetComponent(typeof(T));
 	protected static T Only<T>() where T : Object => (T)Object.FindObjectOfType(typeof(T));
+	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
 	protected static GUIController Gui => Tagged<GUIController>("GUIController");
 	protected static ballControl Ball => Tagged<ballControl>("ball");
 
