@@ -113,7 +113,7 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) =>
-			Engine.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+			Engine.Live<Component>().FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public class GameObject : Object
@@ -190,10 +190,10 @@ namespace UnityEngine
 
 		public static void print(object message) => Debug.Log(message);
 
-		public void StartCoroutine(IEnumerator routine) => Engine.RunCoroutine(this, routine);
-		public void StartCoroutine_Auto(IEnumerator routine) => Engine.RunCoroutine(this, routine);
+		public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+		public void StartCoroutine_Auto(IEnumerator routine) => Engine.Resume(this, routine);
 		public void StartCoroutine(string methodName) =>
-			Engine.RunCoroutine(this, (IEnumerator)Engine.Call(this, Engine.Method(GetType(), methodName)));
+			Engine.Resume(this, (IEnumerator)Engine.Call(this, Engine.Method(GetType(), methodName)));
 	}
 
 	public class Transform : Component
@@ -399,7 +399,7 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			now += dt;
 			StartAll();
-			foreach (Rigidbody body in Live().SelectMany(o => o.components).OfType<Rigidbody>().ToList()) body.Step(dt);
+			foreach (Rigidbody body in Live<Rigidbody>().ToList()) body.Step(dt);
 			foreach (MonoBehaviour b in Running()) Call(b, "Update");
 			foreach (var c in coroutines.ToList())
 			{
@@ -439,9 +439,9 @@ namespace UnityEngine
 			foreach (Component c in gone.components) c.destroyed = true;
 		}
 
-		static IEnumerable<GameObject> Live() => scene.Where(o => o.activeInHierarchy);
-		static List<MonoBehaviour> Running() =>
-			Live().SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started && b.enabled).ToList();
+		// The components of type T on the active objects in the scene.
+		internal static IEnumerable<T> Live<T>() => scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+		static List<MonoBehaviour> Running() => Live<MonoBehaviour>().Where(b => b.started && b.enabled).ToList();
 
 		internal static void Enter(GameObject added) { if (!scene.Contains(added)) scene.Add(added); }
 
@@ -476,8 +476,8 @@ namespace UnityEngine
 			for (bool any = true; any;)
 			{
 				any = false;
-				foreach (GameObject o in Live().ToList()) AwakeAll(o);
-				foreach (MonoBehaviour b in Live().SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started && b.enabled).ToList())
+				foreach (GameObject o in scene.Where(o => o.activeInHierarchy).ToList()) AwakeAll(o);
+				foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => !b.started && b.enabled).ToList())
 				{
 					any = b.started = true;
 					Call(b, "Start");
@@ -485,9 +485,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void RunCoroutine(MonoBehaviour owner, IEnumerator routine) { Resume(owner, routine); }
-
-		static void Resume(MonoBehaviour owner, IEnumerator routine)
+		// Runs a coroutine up to its next yield and keeps it until that wait is over.
+		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!routine.MoveNext()) return;
 			double wait = routine.Current is WaitForSeconds w ? w.seconds : 1e-5;
