@@ -11,9 +11,9 @@ public static class Program
 		// The series the player picked on the screen before the level select.
 		PlayerPrefs.SetString("SelectSender", "Desert3");
 		PlayerPrefs.SetString("name1", "Desert3");
-		PlayerPrefs.SetInt("levelNum", 5);
+		PlayerPrefs.SetInt("levelNum", 1);
 
-		Scenes.Hole("Desert3_5", 3);
+		Scenes.Hole("Desert3_1", 3);
 		Engine.Frame();
 		GUIController gui = Find<GUIController>("GUIController");
 		Rigidbody ball = Find<Rigidbody>("ball");
@@ -36,15 +36,15 @@ public static class Program
 		Engine.Run(3);
 		Console.Write("Stars:");
 		foreach (tk2dSprite star in gui.finishStarSprites) Console.Write(" " + star.sprite);
-		Console.WriteLine($"; \"{gui.earnedText.shown}\"; best score {PlayerPrefs.GetInt("Desert3_5Score")}; totalStars {PlayerPrefs.GetInt("totalStars")}");
+		Console.WriteLine($"; \"{gui.earnedText.shown}\"; best score {PlayerPrefs.GetInt("Desert3_1Score")}; totalStars {PlayerPrefs.GetInt("totalStars")}");
 
-		Scenes.LevelSelect();
+		tk2dButton[] holes = Scenes.LevelSelect();
 		Engine.Frame();
 		GUILevel select = (GUILevel)UnityEngine.Object.FindObjectOfType(typeof(GUILevel));
 		Console.WriteLine($"Level select: {select.seriesTitleMesh.shown}; {select.hintText.shown}");
 		for (int hole = 0; hole < 8; hole++)
 		{
-			string locked = hole < 7 && select.locks[hole].activeSelf ? "locked" : "open";
+			string locked = holes[hole].enabled ? "open" : "locked";
 			Console.WriteLine($"  hole {hole + 1}: {select.stars[3 * hole].sprite} {select.stars[3 * hole + 1].sprite} {select.stars[3 * hole + 2].sprite}, {locked}");
 		}
 

@@ -123,18 +123,21 @@ public static class Scenes
 		return texture;
 	}
 
-	/// <summary>The level select for the series in "SelectSender".</summary>
-	public static void LevelSelect()
+	/// <summary>The level select for the series in "SelectSender"; gives back the buttons of holes
+	/// 1 to 8. Hole 1 is always open, so the lockable arrays hold holes 2 to 8.</summary>
+	public static tk2dButton[] LevelSelect()
 	{
 		Engine.Load("LevelSelect");
 		GUILevel select = Add<GUILevel>("levelSelect");
 		select.seriesTitleMesh = Add<tk2dTextMesh>("title");
 		select.hintText = Add<tk2dTextMesh>("hint");
-		select.levels = Enumerable.Range(1, 7).Select(i => Add<tk2dButton>("hole" + i)).ToArray();
-		select.textLevel = Enumerable.Range(1, 7).Select(i => Add<tk2dTextMesh>("holeLabel" + i)).ToArray();
-		select.locks = Enumerable.Range(1, 7).Select(i => Obj("lock" + i)).ToArray();
+		tk2dButton[] holes = Enumerable.Range(1, 8).Select(i => Add<tk2dButton>("hole" + i)).ToArray();
+		select.levels = holes.Skip(1).ToArray();
+		select.textLevel = Enumerable.Range(2, 7).Select(i => Add<tk2dTextMesh>("holeLabel" + i)).ToArray();
+		select.locks = Enumerable.Range(2, 7).Select(i => Obj("lock" + i)).ToArray();
 		foreach (GameObject locked in select.locks) locked.SetActive(false);
 		select.stars = Enumerable.Range(1, 24).Select(i => Add<tk2dSprite>("star" + i)).ToArray();
+		return holes;
 	}
 
 	/// <summary>The main menu; gives back its course button, whose tap sends ButtonUp.</summary>

@@ -5,10 +5,12 @@ using Xunit;
 
 public class OtherScenesTests : Play
 {
-	static GUILevel LoadLevelSelect(string series)
+	tk2dButton[] holes;
+
+	GUILevel LoadLevelSelect(string series)
 	{
 		PlayerPrefs.SetString("SelectSender", series);
-		Scenes.LevelSelect();
+		holes = Scenes.LevelSelect();
 		Engine.Frame();
 		return Only<GUILevel>();
 	}
@@ -16,7 +18,7 @@ public class OtherScenesTests : Play
 	static string[] Stars(GUILevel select, int hole) => select.stars.Skip(3 * hole).Take(3).Select(s => s.sprite).ToArray();
 
 	[Fact]
-	public void LevelSelectRatesEachHoleAgainstParAndLocksTheUnplayedAndFailed()
+	public void LevelSelectRatesEachHoleAgainstParAndLocksTheHoleAfterAnUnplayedOrFailedOne()
 	{
 		for (int hole = 1; hole <= 8; hole++) PlayerPrefs.SetInt("Desert3_" + hole + "Par", 3);
 		int[] scores = { 0, 2, 3, 4, 5, 0, 0, 5 };
@@ -34,6 +36,8 @@ public class OtherScenesTests : Play
 		Assert.Equal(locked, select.locks.Select(l => l.activeSelf));
 		Assert.Equal(locked, select.levels.Select(b => !b.enabled));
 		Assert.Equal(locked, select.textLevel.Select(t => t.color.a == 0.2f));
+		// Hole 1 is open though unplayed, and the failed hole 5 stays open to be replayed.
+		Assert.Equal(new[] { true, false, true, true, true, false, false, false }, holes.Select(h => h.enabled));
 	}
 
 	[Fact]

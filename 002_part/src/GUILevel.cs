@@ -17,8 +17,9 @@ public class GUILevel : MonoBehaviour
 	private int hintNum;
 	
 	/// <summary>
-	/// The arrays are indexed by hole. levels, locks and textLevel need at least 7 entries (hole 8
-	/// is never locked). stars needs 24, three per hole.
+	/// stars is indexed by hole and needs 24, three per hole. levels, locks and textLevel hold the
+	/// button, lock and label of holes 2 to 8: entry n-1 opens once hole n is passed, so hole 1 is
+	/// always open.
 	/// </summary>
 	public tk2dButton[] levels;
 	public tk2dSprite[] stars;
@@ -107,12 +108,12 @@ public class GUILevel : MonoBehaviour
 		string starC = "starCompleted";
 		
 		// Hole n uses stars[3(n-1)] to stars[3(n-1)+2], so hole 3 uses stars 6, 7 and 8. With par
-		// 3, a score of 2 gives three stars, 3 gives two, 4 gives one, and 5 or more locks the
-		// hole as if unplayed.
+		// 3, a score of 2 gives three stars, 3 gives two, 4 gives one, and 5 or more keeps the
+		// next hole locked as if unplayed.
 		if(score1 == 0)
 		{
-			// Dims the hole number to alpha 0.2 and turns off its button component so the hole
-			// can't be started.
+			// Dims the next hole's number to alpha 0.2 and turns off its button component so that
+			// hole can't be started.
 			textLevel[0].color = new Color(255f,255f,255f,0.2f);
 			levels[0].enabled = false;
 			locks[0].SetActive(true);
@@ -404,8 +405,7 @@ public class GUILevel : MonoBehaviour
 			stars[20].SetSprite(starNC);
 		}		
 		
-		// Hole 8 only has its stars cleared here. Its button, lock and label are never touched, so
-		// it is never locked by this method.
+		// Hole 8 is the last, so its score only sets its stars: there is no next hole to lock.
 		if(score8 == 0)
 		{
 			stars[21].SetSprite(starNC);
