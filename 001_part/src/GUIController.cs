@@ -283,8 +283,7 @@ public class GUIController : MonoBehaviour
 					earnedText.text = star1Message;
 					earnedText.Commit();
 				}
-				// totalStars here is the value read in Start, so stars spent since then in this
-				// scene are not subtracted before saving.
+				// totalStars is the value read in Start, kept current by Failed and BuyWithStars.
 				PlayerPrefs.SetInt("totalStars", totalStars);
 				PlayerPrefs.SetInt("GCStars", gcStars);
 				for (int i = 0; i < stars.Length; i++)
@@ -332,7 +331,7 @@ public class GUIController : MonoBehaviour
 	}
 	/// <summary>
 	/// Failing a hole costs 2 stars when the cached total is at least 2. The deduction is applied
-	/// to the stored value, not to totalStars.
+	/// to the stored value and to totalStars, so a later save in this scene keeps it.
 	/// </summary>
 	public virtual void Failed()
 	{
@@ -345,6 +344,7 @@ public class GUIController : MonoBehaviour
 		{
 			int lostStars = PlayerPrefs.GetInt("totalStars");
 			lostStars -= 2;
+			totalStars = lostStars;
 			PlayerPrefs.SetInt("totalStars", lostStars);
 		}
 	}
