@@ -90,15 +90,15 @@ public class GUIController : MonoBehaviour
 		HOTween.Init(true, true, true);
 		game.noOfHits = 0;
 
-		bcObj = (GameObject) GameObject.FindWithTag("ball");
+		bcObj = GameObject.FindWithTag("ball");
 		bcInternalScript = (ballControl) bcObj.GetComponent("ballControl");
 
-		cpObj = (GameObject) GameObject.FindWithTag("camController");
+		cpObj = GameObject.FindWithTag("camController");
 		cpInternalScript = (camPivot) cpObj.GetComponent("camPivot");
 
-		touchPad = (GameObject) GameObject.FindWithTag("tPad");
-		ballArrow = (GameObject) GameObject.FindWithTag("gameArrow");
-		cameraSky = (GameObject) GameObject.FindWithTag("SkyCam");
+		touchPad = GameObject.FindWithTag("tPad");
+		ballArrow = GameObject.FindWithTag("gameArrow");
+		cameraSky = GameObject.FindWithTag("SkyCam");
 
 		cameraSky.SetActive(false);
 		innerPower1.SetActive(false);

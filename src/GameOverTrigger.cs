@@ -10,7 +10,7 @@ public class GameOverTrigger : MonoBehaviour
 	public GameObject bcObj;
 	public virtual void Start()
 	{
-		bcObj = (GameObject) GameObject.FindWithTag("ball");
+		bcObj = GameObject.FindWithTag("ball");
 		bcInternalScript = (ballControl) bcObj.GetComponent("ballControl");
 	}
 	/// <summary>
@@ -19,7 +19,7 @@ public class GameOverTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider ball)
 	{
-		if (((Component) ball).gameObject.tag == "ball")
+		if (ball.gameObject.tag == "ball")
 		{
 			bcInternalScript.fallReached(false);
 		}

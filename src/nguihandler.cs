@@ -63,7 +63,7 @@ public class nguihandler : MonoBehaviour {
 		
 		for(var i = 0; i < starCountText.Length; i++)
 		{
-			starCountText[i].text = "You have " + totalStars + " stars".ToString ();
+			starCountText[i].text = "You have " + totalStars + " stars";
 			starCountText[i].Commit ();
 		}
 		
