@@ -173,7 +173,6 @@ public class GUIController : MonoBehaviour
 	/// </summary>
 	public virtual void LateUpdate()
 	{
-		bool theB = true;
 		retryInt = PlayerPrefs.GetInt("shotRetry");
 		jumpInt = PlayerPrefs.GetInt("jumpBall");
 		hallPassInt = PlayerPrefs.GetInt("hallPass");
@@ -184,7 +183,7 @@ public class GUIController : MonoBehaviour
 			// On a par-2 hole, a first shot that has stopped without sinking means the hole cannot
 			// be beaten within the star limit, so it fails at once; FailIsActive keeps this from
 			// firing again each frame.
-			if (parOfLevel == 2 && game.noOfHits == 1 && FailIsActive == false && bcInternalScript.CheckSpeed() == theB)
+			if (parOfLevel == 2 && game.noOfHits == 1 && FailIsActive == false && bcInternalScript.CheckSpeed())
 			{
 				FailIsActive = true;
 				Failed();
@@ -407,7 +406,6 @@ public class GUIController : MonoBehaviour
 	}
 	public virtual void birdsEyeButton()
 	{
-		bool theB = true;
 		if (hitIsActive == false)
 		{
 			if (birdIsActive == false)
@@ -426,7 +424,7 @@ public class GUIController : MonoBehaviour
 			}
 			for (int x = 0; x < guiObjects.Length; x++)
 			{
-				if (birdIsActive == theB)
+				if (birdIsActive)
 				{
 					guiObjects[x].SetActive(false);
 				}
@@ -627,7 +625,6 @@ public class GUIController : MonoBehaviour
 	}
 	public virtual void menuButton()
 	{
-		bool theB = true;
 		if (hitIsActive == false)
 		{
 			if (isSkillz == 0)
@@ -654,7 +651,7 @@ public class GUIController : MonoBehaviour
 			}
 			for (int x = 0; x < guiObjects.Length; x++)
 			{
-				if (menuIsActive == theB)
+				if (menuIsActive)
 				{
 					guiObjects[x].SetActive(false);
 				}
@@ -678,8 +675,7 @@ public class GUIController : MonoBehaviour
 	}
 	public virtual void hitButton()
 	{
-		bool theB = true;
-		if (hitIsActive == false && (bcInternalScript.CheckSpeed() == theB))
+		if (hitIsActive == false && bcInternalScript.CheckSpeed())
 		{
 			bcInternalScript.toggleHit();
 			innerPower1.SetActive(true);
@@ -697,8 +693,7 @@ public class GUIController : MonoBehaviour
 	}
 	public virtual void jumpButton()
 	{
-		bool theB = true;
-		if (bcInternalScript.CheckSpeed() == theB)
+		if (bcInternalScript.CheckSpeed())
 		{
 			if (jumpIsActive == false)
 			{

@@ -44,7 +44,6 @@ public class ballControl : MonoBehaviour {
 	//----------------------------------------------------------
 	public void Update () {
 		
-		bool y = true;
 		speedX = rigidbody.velocity.x;
 		speedY = rigidbody.velocity.y;
 		speedZ = rigidbody.velocity.z;
@@ -76,7 +75,7 @@ public class ballControl : MonoBehaviour {
 			{
 				powerDown = true;
 			
-				if (hitPower > 0 && powerDown == y)
+				if (hitPower > 0 && powerDown)
 					hitPower = hitPower - 9 * t;
 				else
 					powerDown = false;

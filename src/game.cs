@@ -22,13 +22,11 @@ public class game : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool y = true;
-		
 		// holes is read at index curentHole, which starts at 1, so it needs at least two entries.
 		// With 5 strokes and an entry of 4, the total is 1.
 		holeTotalScore = noOfHits - holes[curentHole]; 
 		
-		if(isInHole == y)
+		if(isInHole)
 		{
 			holesTotal[curentHole] = holeTotalScore;
 			holesHits[curentHole] = noOfHits;

@@ -7,7 +7,7 @@ public class startscript : MonoBehaviour {
 	
 	public void Awake () {
 		// The ball and camera control spawn at this marker's position and rotation.
-		var go = (GameObject)Instantiate(ball, transform.position, transform.rotation);
+		Instantiate (ball, transform.position, transform.rotation);
 		Instantiate (camControl, transform.position, transform.rotation);
 		
 	}
