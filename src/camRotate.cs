@@ -54,7 +54,7 @@ public class camRotate : MonoBehaviour {
 		x += Time.smoothDeltaTime * rotateJoystick.position.x * xSpeed;
 		
 		// EulerAngles takes radians, so degrees are multiplied by pi/180.
-		var rotation = Quaternion.EulerAngles(0f, x*0.017453292f + 179.067f, 0);
+		var rotation = Quaternion.EulerAngles(0f, x*Mathf.Deg2Rad + 179.067f, 0);
 		
 		// Rotating a zero offset gives zero, so the pivot sits exactly on the ball.
 		var position = (rotation * new Vector3(0f, 0.0f, 0f)) + ballObject.transform.position;

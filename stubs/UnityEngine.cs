@@ -320,6 +320,11 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => button == 0 && Engine.tapped;
 	}
 
+	public static class Mathf
+	{
+		public const float Deg2Rad = (float)(Math.PI / 180);
+	}
+
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
