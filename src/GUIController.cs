@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Boo.Lang;
 using Holoville.HOTween;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GUIController : MonoBehaviour
