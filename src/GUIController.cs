@@ -814,7 +814,4 @@ public class GUIController : MonoBehaviour
 		Application.LoadLevel(LevelName);
 	}
 	#endregion
-	public virtual void Main()
-	{
-	}
 }

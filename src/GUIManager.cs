@@ -114,6 +114,4 @@ public class GUIManager : MonoBehaviour
 				break;
 		}
 	}	
-	
-	private static Dictionary<string, int> bf;
 }

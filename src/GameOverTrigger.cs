@@ -22,7 +22,4 @@ public class GameOverTrigger : MonoBehaviour
 			bcInternalScript.fallReached(false);
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -33,7 +33,4 @@ public class HowTo1 : MonoBehaviour
 			guiTexture.transform.position = new Vector3(1000.5f, 0.5f, 0);
 		}
 	}
-
-	public virtual void Main() {
-	}
 }

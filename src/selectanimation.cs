@@ -3,9 +3,6 @@ using UnityEngine;
 
 public class selectanimation : MonoBehaviour {
 	
-	public selectanimation () {
-		
-	}
 		// Use this for initialization
 	public void Start () {
 		// The Animation component needs a clip named "idle".

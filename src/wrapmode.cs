@@ -3,9 +3,6 @@ using UnityEngine;
 public class wrapmode : MonoBehaviour {
 	
 	
-	public wrapmode () {
-		
-	}
 	
 	// Use this for initialization
 	public void Awake () {
